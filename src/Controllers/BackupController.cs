@@ -67,7 +67,7 @@ namespace galmeRo.mBackup.Controllers
 
         public void AddItem(BackupItem item)
         {
-            _backupDB.BackupItemList.Add(item);
+            _backupItemList.Add(item);
             _backupDB.Save();
         }
 

@@ -6,7 +6,7 @@ namespace galmeRo.mSecure.Forms
     using System.Resources;
     using System.Windows.Forms;
 
-    using galmeRo.mBackup.Utilities.mSettings;
+    using static galmeRo.mBackup.Utilities.mSettings;
 
     public class BonjourWarningForm : Form
     {
