@@ -140,6 +140,7 @@ namespace galmeRo.mBackup.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "mBackup";
             this.Load += new System.EventHandler(this.BackupForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.BackupForm_FormClosed);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.backupGrid)).EndInit();
