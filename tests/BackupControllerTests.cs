@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using BlowfishNET;
 using galmeRo.mBackup.Controllers;
@@ -44,6 +45,13 @@ namespace galmeRo.mBackup.Tests
             Assert.False(reopened.CheckPassword("secret2"));
             Assert.False(reopened.CheckPassword(""));
             Assert.True(reopened.CheckPassword("secret1"));
+
+            // A store of another version loads nothing, so a new password is asked for.
+            string otherPath = NewStorePath();
+            Directory.CreateDirectory(otherPath);
+            using (FileStream stream = File.Create(Path.Combine(otherPath, "mBackup.db")))
+                new BinaryFormatter().Serialize(stream, 2);
+            Assert.True(new BackupController(otherPath).Load());
         }
 
         [Fact]
@@ -94,6 +102,12 @@ namespace galmeRo.mBackup.Tests
             Assert.False(controller.CheckExportWithCrib(wrongCrib));
             Assert.False(controller.CheckAuthorizationWithCrib(null));
             Assert.False(controller.CheckExportWithCrib(null));
+
+            // A password is checked against the crib it is given, not the store's.
+            controller.SetBlowfishContext("secret2");
+            string otherCrib = controller.GetActiveCribString();
+            Assert.True(controller.CheckPasswordForCrib("secret2", otherCrib));
+            Assert.False(controller.CheckPasswordForCrib("secret1", otherCrib));
         }
 
         [Fact]

@@ -109,8 +109,13 @@ namespace galmeRo.mBackup.Controllers
 
         public bool CheckCrib(byte[] thisCrib)
         {
+            return CheckCrib(thisCrib, _backupDB.Crib);
+        }
+
+        //Checks a crib against another crib that stands for the password, such as the store's
+        private bool CheckCrib(byte[] thisCrib, byte[] fileCrib)
+        {
             DebugLogging.LogMessage("Checking crib");
-            byte[] fileCrib = _backupDB.Crib;
             int cribLength = (thisCrib == null) ? 0 : thisCrib.Length;
             if (fileCrib == null || fileCrib.Length == 0)
                 return cribLength == 0;
@@ -159,9 +164,10 @@ namespace galmeRo.mBackup.Controllers
             if (password == null || password.Length == 0)
                 return false;
 
+            byte[] otherCrib = DataConversion.ReadHexData(crib);
             //Build crib without using SHA256 for legacy password check
             byte[] thisCrib = CreateCrib(password, false);
-            if (CheckCrib(thisCrib))
+            if (CheckCrib(otherCrib, thisCrib))
             {
                 thisCrib = CreateCrib(password, true);
                 return true;
@@ -169,7 +175,7 @@ namespace galmeRo.mBackup.Controllers
 
             //Build crib using SHA256
             thisCrib = CreateCrib(password, true);
-            return CheckCrib(thisCrib);
+            return CheckCrib(otherCrib, thisCrib);
         }
 
         public string GetHint()

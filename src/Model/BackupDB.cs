@@ -87,8 +87,8 @@ namespace galmeRo.mBackup.Model
 							this._backupItemList.AddRange( items );
 						}
 						DebugLogging.LogMessage("done loading data");	
+						success = false;
 					}
-					success = false;
 				}
 			}
 			return success;
