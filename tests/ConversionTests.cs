@@ -18,7 +18,9 @@ namespace galmeRo.mBackup.Tests
             "R,21,Mail,alice,pw1,mail.example\n" +
             "R,21,Bank & Co,bob,\"p,w<2>\",bank.example\n" +
             "T,3,Cards,x,Number,Expiry\n" +
-            "R,3,Visa,4111,12/30\n";
+            "R,3,Visa,4111,12/30\n" +
+            "T,21,Web Logins,x,User,Password,URL\n" +
+            "R,21,Shop,carol,pw3,shop.example\n";
 
         private static string WriteFile(string text)
         {
@@ -50,6 +52,8 @@ namespace galmeRo.mBackup.Tests
 
             Assert.StartsWith(Exporter.kPListHeader, buffer);
             Assert.Contains("<string>Web Logins</string>\n<key>icon</key>\n<string>web.png</string>", buffer);
+            string webLogins = "<key>name</key>\n<string>Web Logins</string>";
+            Assert.Equal(buffer.IndexOf(webLogins), buffer.LastIndexOf(webLogins));
             Assert.Contains("<string>Cards</string>\n<key>icon</key>\n<string>creditCards.png</string>", buffer);
             Assert.Contains("<key>description</key>\n<string>Mail</string>\n<key>fields</key>\n<array>\n<string>alice</string>\n<string>pw1</string>\n<string>mail.example</string>\n</array>", buffer);
             Assert.Contains("<string>Bank &amp; Co</string>", buffer);
@@ -81,6 +85,9 @@ namespace galmeRo.mBackup.Tests
                 "second line",
                 "third, with comma",
                 "\"",
+                PasswordsPlusRow(0, "0", 1, "Shop", 2, "Log On", 33, "\""),
+                "0,Not a record,Log On",
+                "\"",
                 PasswordsPlusRow(0, "0", 1, "\"Bob's \"\"bank\"\"\"", 2, "Log On", 4, "bob", 33, "\"one line\"")
             });
             ImporterPasswordsPlus importer = new ImporterPasswordsPlus(null);
@@ -94,6 +101,8 @@ namespace galmeRo.mBackup.Tests
             Assert.Contains("<key>note</key>\n<string>first line\nsecond line\nthird, with comma</string>", buffer);
             Assert.Contains("<string>Bob&apos;s &quot;bank&quot;</string>", buffer);
             Assert.Contains("<key>note</key>\n<string>one line</string>", buffer);
+            Assert.Contains("<key>note</key>\n<string>\n0,Not a record,Log On</string>", buffer);
+            Assert.DoesNotContain("<string>Not a record</string>", buffer);
         }
 
         [Fact]

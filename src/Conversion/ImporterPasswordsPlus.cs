@@ -147,23 +147,23 @@ namespace galmeRo.mBackup.Conversion {
 		/// <summary>
 		/// A note that opens with a quote drops that quote and may continue on the following lines.
 		/// Each such line is appended after "\n" until a line starting with a quote, whose index
-		/// becomes lineIndex. If no such line exists, lineIndex is unchanged.
+		/// becomes lineIndex. If no such line exists, lineIndex becomes that of the last line.
 		/// </summary>
 		protected String readNote(String element, ref int lineIndex, String[] lines) {
 			StringBuilder result = new StringBuilder();
 			if ( (element.Length > 0 ) && (element[0] == '\"') ) {
 				result.Append( element.Substring( 1, element.Length - 1 ) );
 				int index  = result.Length;
-				// Continuation lines are read only when the text after the opening quote is longer
-				// than one character and does not end in a quote.
-				if ( (index > 1) && ((index == 1) || (result[index-1] != '\"'))) {
+				// Continuation lines are read unless the text after the opening quote is longer
+				// than one character and ends in a quote.
+				if ( (index < 1) || ((index == 1) || (result[index-1] != '\"'))) {
 					for (int i = lineIndex + 1; i < lines.Length; i++) {
 						String str = lines[i];
+						lineIndex = i;
 						if ((str.Length == 0) || (str[0] != '\"')) {
 							result.Append( "\n");
 							result.Append(str);
 						} else {
-							lineIndex = i;
 							break;
 						}
 					}

@@ -79,7 +79,7 @@ namespace galmeRo.mBackup.Conversion
                         if (line.ToCharArray()[0] == 'T')
                         {
                             // A type whose name is already in the data is reused, not added twice.
-                            MType newType = _msecureData.findTypeByName(elements[1]);
+                            MType newType = _msecureData.findTypeByName(elements[2]);
                             if (newType == null)
                             {
                                 newType = createTypeFromElements(elements);
