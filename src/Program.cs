@@ -25,7 +25,7 @@ namespace galmeRo.mBackup
             bool needPW = backupController.Load();
             DebugLogging.LogMessage("Backup controller loaded");
 
-            galmeRo.mBackup.Utilities.mSettings settings = galmeRo.mBackup.Utilities.mSettings.Settings;
+            mSettings settings = mSettings.Settings;
 
             if (settings.CallUpgrade)
             {

@@ -50,7 +50,6 @@ namespace galmeRo.mBackup.Controllers
         //Bonjour
         public void StartBonjour(AsyncSocket socket)
         {
-            IPAddress localAddress = socket.LocalAddress;
             _bonjourController.Start(socket.LocalPort);
         }
 

@@ -13,7 +13,7 @@ namespace galmeRo.mBackup.Forms
 		}
 
 		private void _okButton_Click( object sender, EventArgs e ) {
-			string passwordStr = _passwordTextBox.Text as string;
+			string passwordStr = _passwordTextBox.Text;
 			
 			// Input shorter than four characters is rejected without calling CheckPassword.
 			if ( (passwordStr == null) || (passwordStr.Length < 4) || !BackupController.CheckPassword( passwordStr ) ) {

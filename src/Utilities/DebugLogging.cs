@@ -19,7 +19,7 @@ namespace galmeRo.mBackup.Utilities
             string mBackupPath = System.IO.Path.Combine(personalPath, Application.ProductName.Trim());
             string logFilePath = System.IO.Path.Combine(mBackupPath, "mBackupLog.txt");
             if (System.IO.File.Exists(logFilePath)) {
-                _logFilePath = System.IO.Path.Combine(mBackupPath, "mBackupLog.txt");
+                _logFilePath = logFilePath;
                 System.IO.File.Delete(_logFilePath);
             }
         }

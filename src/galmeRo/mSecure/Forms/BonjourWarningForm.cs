@@ -94,8 +94,6 @@ namespace galmeRo.mSecure.Forms
             // The box means "don't show again", so it holds the inverse of the setting. Setting it
             // here can already raise CheckedChanged and save.
             chkShow.Checked = !Settings.ShowBonjourWarning;
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(BonjourWarningForm));
-            
         }
 
         private void chkShow_CheckedChanged(object sender, EventArgs e)
