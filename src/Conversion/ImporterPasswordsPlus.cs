@@ -153,10 +153,10 @@ namespace galmeRo.mBackup.Conversion {
 			StringBuilder result = new StringBuilder();
 			if ( (element.Length > 0 ) && (element[0] == '\"') ) {
 				result.Append( element.Substring( 1, element.Length - 1 ) );
-				int index  = result.Length;
+				int length  = result.Length;
 				// Continuation lines are read unless the text after the opening quote is longer
 				// than one character and ends in a quote.
-				if ( (index < 1) || ((index == 1) || (result[index-1] != '\"'))) {
+				if ( (length < 1) || ((length == 1) || (result[length-1] != '\"'))) {
 					for (int i = lineIndex + 1; i < lines.Length; i++) {
 						String str = lines[i];
 						lineIndex = i;
@@ -182,39 +182,39 @@ namespace galmeRo.mBackup.Conversion {
 		}
 		
 		private String iconNameFromPasswordsPlusTypeName( String typeName ) {
-			String test;
+			String iconName;
 			switch (typeName) {
-				case "Automobile Information": 		test = "car.png"; break;
-				case "Bank Accounts":				test = "piggy.png"; break;
-				case "Birthday/Anniversary":		test = "birthdays.png"; break;
-				case "Calling Card":				test = "phone.png"; break;
-				case "Clothing Sizes":				test = "shirts.png"; break;
-				case "Combination Lock":			test = "combinations.png"; break;
-				case "Contact":						test = "blue button.png"; break;
-				case "Credit Card":					test = "creditCards.png"; break;
-				case "Custom":	 					test = "blue button.png"; break;
-				case "Dial in Access":		 		test = "blue button.png"; break;
-				case "E-Mail Account":				test = "emailAccounts.png"; break;
-				case "Emergency Contact Info":		test = "red cross.png"; break;
-				case "Eye Wear Info":				test = "blue button.png"; break;
-				case "Frequent Flyer":				test = "frequentFlyer.png"; break;
-				case "Home Security":				test = "green button.png"; break;
-				case "Identification":				test = "unassigned.png"; break;
-				case "Insurance Policy":			test = "insurance.png"; break;
-				case "Investment Account":			test = "purple button.png"; break;
-				case "Loan Information":			test = "purple button.png"; break;
-				case "Log On":						test = "purple button.png"; break;
-				case "Memberships":					test = "unassigned.png"; break;
-				case "Prescriptions":				test = "prescriptions.png"; break;
-				case "Product Information":			test = "purple button.png"; break;
-				case "Software Information":		test = "purple button.png"; break;
-				case "Subscriptions":				test = "blue button.png"; break;
-				case "Voice Mail":					test = "phone.png"; break;
-				case "Website":						test = "webLogins.png"; break;
+				case "Automobile Information": 		iconName = "car.png"; break;
+				case "Bank Accounts":				iconName = "piggy.png"; break;
+				case "Birthday/Anniversary":		iconName = "birthdays.png"; break;
+				case "Calling Card":				iconName = "phone.png"; break;
+				case "Clothing Sizes":				iconName = "shirts.png"; break;
+				case "Combination Lock":			iconName = "combinations.png"; break;
+				case "Contact":						iconName = "blue button.png"; break;
+				case "Credit Card":					iconName = "creditCards.png"; break;
+				case "Custom":	 					iconName = "blue button.png"; break;
+				case "Dial in Access":		 		iconName = "blue button.png"; break;
+				case "E-Mail Account":				iconName = "emailAccounts.png"; break;
+				case "Emergency Contact Info":		iconName = "red cross.png"; break;
+				case "Eye Wear Info":				iconName = "blue button.png"; break;
+				case "Frequent Flyer":				iconName = "frequentFlyer.png"; break;
+				case "Home Security":				iconName = "green button.png"; break;
+				case "Identification":				iconName = "unassigned.png"; break;
+				case "Insurance Policy":			iconName = "insurance.png"; break;
+				case "Investment Account":			iconName = "purple button.png"; break;
+				case "Loan Information":			iconName = "purple button.png"; break;
+				case "Log On":						iconName = "purple button.png"; break;
+				case "Memberships":					iconName = "unassigned.png"; break;
+				case "Prescriptions":				iconName = "prescriptions.png"; break;
+				case "Product Information":			iconName = "purple button.png"; break;
+				case "Software Information":		iconName = "purple button.png"; break;
+				case "Subscriptions":				iconName = "blue button.png"; break;
+				case "Voice Mail":					iconName = "phone.png"; break;
+				case "Website":						iconName = "webLogins.png"; break;
 
-				default:							test = "blue button.png"; break;
+				default:							iconName = "blue button.png"; break;
 			}
-			return test;
+			return iconName;
 		}
 		
 	}

@@ -46,7 +46,7 @@ namespace galmeRo.mBackup.Conversion
                 return null;
             }
 
-            MType types = null;
+            MType currentType = null;
             int lineCounter = 0;
             foreach (string line in lines)
             {
@@ -87,11 +87,11 @@ namespace galmeRo.mBackup.Conversion
                             }
                             // Each following record row belongs to this type until the next 'T'
                             // row.
-                            types = newType;
+                            currentType = newType;
                         }
                         else
                         {
-                            MRecord newRecord = createRecordFromElements(elements, types);
+                            MRecord newRecord = createRecordFromElements(elements, currentType);
                             if (newRecord != null) _msecureData.AddRecord(newRecord);
                         }
                     }
