@@ -156,7 +156,7 @@ namespace galmeRo.mBackup.Conversion {
 				int length  = result.Length;
 				// Continuation lines are read unless the text after the opening quote is longer
 				// than one character and ends in a quote.
-				if ( (length < 1) || ((length == 1) || (result[length-1] != '\"'))) {
+				if ( (length <= 1) || (result[length-1] != '\"') ) {
 					for (int i = lineIndex + 1; i < lines.Length; i++) {
 						String str = lines[i];
 						lineIndex = i;
