@@ -87,6 +87,7 @@ namespace galmeRo.mBackup.Tests
                 "\"",
                 PasswordsPlusRow(0, "0", 1, "Shop", 2, "Log On", 33, "\""),
                 "0,Not a record,Log On",
+                "1 Main St, Springfield, IL",
                 "\"",
                 PasswordsPlusRow(0, "0", 1, "\"Bob's \"\"bank\"\"\"", 2, "Log On", 4, "bob", 33, "\"one line\"")
             });
@@ -101,8 +102,9 @@ namespace galmeRo.mBackup.Tests
             Assert.Contains("<key>note</key>\n<string>first line\nsecond line\nthird, with comma</string>", buffer);
             Assert.Contains("<string>Bob&apos;s &quot;bank&quot;</string>", buffer);
             Assert.Contains("<key>note</key>\n<string>one line</string>", buffer);
-            Assert.Contains("<key>note</key>\n<string>\n0,Not a record,Log On</string>", buffer);
+            Assert.Contains("<key>note</key>\n<string>\n0,Not a record,Log On\n1 Main St, Springfield, IL</string>", buffer);
             Assert.DoesNotContain("<string>Not a record</string>", buffer);
+            Assert.DoesNotContain("<string> Springfield</string>", buffer);
         }
 
         [Fact]

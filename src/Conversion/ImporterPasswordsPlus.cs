@@ -74,6 +74,9 @@ namespace galmeRo.mBackup.Conversion {
 							this._msecureData.AddType(mtype);
 						}
 					}
+				} else if ( (elements.Count > 33) && (line[0] == '0') ) {
+					// A record's note may go on over the following lines, which are not types.
+					readNote( elements[33], ref lineIndex, lines );
 				}
 			}
 		}
