@@ -76,7 +76,7 @@ namespace galmeRo.mBackup.Conversion
                     // Rows with two or fewer elements are skipped.
                     if (elements.Count > 2)
                     {
-                        if (line.ToCharArray()[0] == 'T')
+                        if (line[0] == 'T')
                         {
                             // A type whose name is already in the data is reused, not added twice.
                             MType newType = _msecureData.findTypeByName(elements[2]);
@@ -119,7 +119,7 @@ namespace galmeRo.mBackup.Conversion
 
         private bool isSplashIDCrib(string line)
         {
-            return (line.ToCharArray()[0] == 'T');
+            return (line[0] == 'T');
         }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using galmeRo.mBackup.Model;
 using galmeRo.mBackup.Utilities;
 
 namespace galmeRo.mBackup.Model

@@ -16,11 +16,11 @@ namespace galmeRo.mBackup.Utilities
         /// </summary>
         public static void init() {
             string personalPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            string mBackupPath = System.IO.Path.Combine(personalPath, Application.ProductName.Trim());
-            string logFilePath = System.IO.Path.Combine(mBackupPath, "mBackupLog.txt");
-            if (System.IO.File.Exists(logFilePath)) {
+            string mBackupPath = Path.Combine(personalPath, Application.ProductName.Trim());
+            string logFilePath = Path.Combine(mBackupPath, "mBackupLog.txt");
+            if (File.Exists(logFilePath)) {
                 _logFilePath = logFilePath;
-                System.IO.File.Delete(_logFilePath);
+                File.Delete(_logFilePath);
             }
         }
 
