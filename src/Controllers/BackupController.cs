@@ -120,7 +120,7 @@ namespace galmeRo.mBackup.Controllers
                 return cribLength == 0;
 
             //The crib must cover every whole Blowfish block (8 bytes) of the stored crib
-            int minLength = fileCrib.Length - (fileCrib.Length % 8);
+            int minLength = fileCrib.Length - (fileCrib.Length % BlowfishECB.BLOCK_SIZE);
             if (cribLength == 0 || cribLength < minLength || cribLength > fileCrib.Length)
                 return false;
 
@@ -280,8 +280,7 @@ namespace galmeRo.mBackup.Controllers
         {
             SHA256 mySHA256 = new SHA256Managed();
 
-            byte[] hash = mySHA256.ComputeHash(inputBuffer);
-            return hash;
+            return mySHA256.ComputeHash(inputBuffer);
         }
 
         public BlowfishECB BlowFishContext()

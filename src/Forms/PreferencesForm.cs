@@ -300,7 +300,7 @@ namespace galmeRo.mBackup.Forms
             //Save whether changed or not
             settings.Save();
 
-            return (oldPortNumber != settings.PortNumber) ? true : false;
+            return oldPortNumber != settings.PortNumber;
         }
         #endregion
 
