@@ -31,19 +31,9 @@ namespace Deusty.Net
             _socket = socket;
         }
 
-        private IPEndPoint LocalEndPoint
-        {
-            get { return (IPEndPoint)((_listener != null) ? _listener.LocalEndpoint : _socket.LocalEndPoint); }
-        }
-
-        public IPAddress LocalAddress
-        {
-            get { return LocalEndPoint.Address; }
-        }
-
         public int LocalPort
         {
-            get { return LocalEndPoint.Port; }
+            get { return ((IPEndPoint)((_listener != null) ? _listener.LocalEndpoint : _socket.LocalEndPoint)).Port; }
         }
 
         // Listens on every address of this machine; port 0 lets the system pick one.
